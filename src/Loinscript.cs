@@ -210,7 +210,7 @@ public class Loinscript
         public virtual void audioplay()
         {
                 bool soundisON = true;
-                if (gui_script.stopescene == false && main_menu.soundbool == soundisON)
+                if (gui_script.stopescene == false && live_manue.IsSound == soundisON)
                 {
                         if (adelay == 0)
                                 adelay = Time.time;

@@ -24,7 +24,7 @@ public class live_manue
         public GUIStyle help;
         public Rect playPos;
         public static bool isMenuAds = true;
-        public bool IsSound = true;
+        public static bool IsSound = true;
         public bool Isdialog;
         public bool helpdialog;
         public bool levelshow;
@@ -175,6 +175,10 @@ public class live_manue
                 if (GUI.Button(playPos, string.Empty, playStyle))
                 {
                         levelshow = true;
+                }
+                if (GUI.Button(helpose, string.Empty, help))
+                {
+                        helpdialog = true;
                 }
                 // The two sound buttons share one rect; the flag flips inside the first branch, so
                 // the second check sees the new value and both can run in one frame, drawing the

@@ -5,11 +5,12 @@ using UnityEngine;
 /// shared by every instance and live across scene loads.
 /// </summary>
 [System.Serializable]
-public class mainscen_GUI
+public class gui_script
 
         : MonoBehaviour
 {
         public static int currentscore;
+        public static bool stopescene;
         public GUIStyle labels;
         public int startTime;
         public int Etimer;
@@ -54,6 +55,9 @@ public class mainscen_GUI
                 Time.timeScale = 1f;
                 kill = false;
                 HEALTH = 120;
+                currentscore = 0;
+                timeOver = false;
+                levelcomplet = false;
                 labels.normal.textColor = Color.yellow;
                 labels.fontSize = GetWidth(36);
                 labels.font = Resources.Load("28 Days Later_0") as Font;
@@ -101,6 +105,7 @@ public class mainscen_GUI
                 else
                 {
                         levelcomplet = true;
+                        PlayerPrefs.SetInt("LockedLevel" + (Application.loadedLevel + 1), 1);
                 }
                 // All three end states open the same dialog and freeze the game by setting
                 // timeScale to 0.
@@ -284,6 +289,8 @@ public class mainscen_GUI
                         }
                         if (GUI.Button(new Rect(GetWidth(280), GetHeight(250), GetWidth(200), GetHeight(54)), string.Empty, LevelsButtonStyle))
                         {
+                                Application.LoadLevel(0);
+                                Time.timeScale = 1;
                         }
                         GUI.EndGroup();
                 }
