@@ -131,7 +131,7 @@ public class gui_script
         {
 
                 // Each 10 points of health picks the next of twelve images, from above 110 down to
-                // above 10.
+                // 10 and below; at 0 the player is killed.
                 if (HEALTH > 110)
 
                 {
@@ -250,12 +250,12 @@ public class gui_script
                                                                                                 }
 
                                                                                                 else
-                                                                                                        if (HEALTH <= 0)
 
                                                                                                 {
 
                                                                                                         GUI.DrawTexture(new Rect(GetWidth(10), GetHeight(5), GetWidth(280), GetHeight(40)), h12);
-                                                                                                        kill = true;
+                                                                                                        if (HEALTH <= 0)
+                                                                                                                kill = true;
                                                                                                 }
                                                                                         }
                                                                                 }
