@@ -29,8 +29,7 @@ public class movment
 				if (pA == true)
 				{
 
-						Vector3 targetDir = pointa.transform.position;
-						Quaternion targetRotation = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
+						Quaternion targetRotation = Quaternion.LookRotation(pointa.transform.position - transform.position, Vector3.up);
 						transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 2f);
 
 						// Moves 15 units per second while turning at a rate of 2, so on tight
@@ -43,8 +42,7 @@ public class movment
 						if (pB)
 						{
 
-								Vector3 targetDir = pointb.transform.position;
-								Quaternion targetRotation = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
+								Quaternion targetRotation = Quaternion.LookRotation(pointb.transform.position - transform.position, Vector3.up);
 								transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 2f);
 
 								transform.position = Vector3.MoveTowards(transform.position, pointb.transform.position, Time.deltaTime * 15);
