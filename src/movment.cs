@@ -30,7 +30,7 @@ public class movment
 				{
 
 						Quaternion targetRotation = Quaternion.LookRotation(pointa.transform.position - transform.position, Vector3.up);
-						transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 2f);
+						transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * smooth);
 
 						// Moves 15 units per second while turning at a rate of 2, so on tight
 						// paths it can arrive before it faces the point.
@@ -43,7 +43,7 @@ public class movment
 						{
 
 								Quaternion targetRotation = Quaternion.LookRotation(pointb.transform.position - transform.position, Vector3.up);
-								transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 2f);
+								transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * smooth);
 
 								transform.position = Vector3.MoveTowards(transform.position, pointb.transform.position, Time.deltaTime * 15);
 
