@@ -209,8 +209,7 @@ public class Loinscript
         /// </summary>
         public virtual void audioplay()
         {
-                bool soundisON = true;
-                if (gui_script.stopescene == false && live_manue.IsSound == soundisON)
+                if (gui_script.stopescene == false && live_manue.IsSound)
                 {
                         if (adelay == 0)
                                 adelay = Time.time;
