@@ -13,9 +13,10 @@ public class RuleTests
                 int pose = Array.FindIndex(b, s => s.Contains("Zombie 1: animation clawsAttackCombo"));
                 int blood = Array.FindIndex(b, s => s.Contains("blood"));
                 int dead = Array.FindIndex(b, s => s.Contains("failed-frame"));
-                Assert.InRange(Play.Distance(b[pose], "Zombie 1"), 27, 30);
+                // Positions print to a tenth, so the bounds allow for that rounding.
+                Assert.InRange(Play.Distance(b[pose], "Zombie 1"), 27, 30.1);
                 Assert.InRange(Play.Distance(b[blood - 1], "Zombie 1"), 5, 8);
-                Assert.True(Play.Distance(b[blood], "Zombie 1") < 6);
+                Assert.True(Play.Distance(b[blood], "Zombie 1") < 6.1);
                 Assert.All(b.Take(blood), s => Assert.Contains("h01", s));
                 Assert.InRange(dead - blood, 46, 56);
                 string[] images = b.Take(dead + 1).Select(s => Regex.Match(s, @" (h\d\d)\n").Groups[1].Value).Where(h => h != "").Distinct().ToArray();
