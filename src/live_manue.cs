@@ -263,7 +263,7 @@ public class live_manue
                 // The key is overwritten by each item in turn; the load below reads it back
                 // straight after setting it, so the value used is this item's own level.
                 PlayerPrefs.SetInt("levelTOload", level);
-                bool lockedLevel = default(bool);
+                bool lockedLevel;
                 // A missing key reads as 0, so any level never written counts as locked.
                 if (PlayerPrefs.GetInt("LockedLevel" + level) == 0)
                         lockedLevel = true;
